@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Represents the format of a native ad.
+    /// </summary>
+    public enum NativeAdType
+    {
+        /// <summary>
+        /// A custom format native ad.
+        /// </summary>
+        CustomTemplate
+    }
+}
