@@ -1,5 +1,3 @@
-using CodeStage.AntiCheat.Storage;
-using CodeStage.AntiCheat.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
