@@ -13,9 +13,9 @@ public class LocalDataManager : m_Singleton
     public bool IsTest = false;
     public PlayerData Player_Data = new PlayerData();
     PlayerSaveData PlayerSave_Data = new PlayerSaveData();
-    public int[] Level_Arr;
+    public int[] Level_Arr = { 1, 2, 4, 6, 8, 10 };
 
-    public int[] XP_Arr;
+    public int[] XP_Arr = { 100, 200, 300, 400, 500 };
     /// <summary>
     /// Steps per chapter. The Start loop reads XP_Arr[i] for every entry here, so XP_Arr needs at
     /// least this many entries.

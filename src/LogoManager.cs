@@ -43,6 +43,7 @@ public class LogoManager : MonoBehaviour
             Player_Btn.transform.localPosition = new Vector3(-253f,-71f,0f);
         }
 
+        Story_Manager.SetData("Chapter");
         StartCoroutine(FadeIn());
     }
 

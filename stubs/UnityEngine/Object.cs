@@ -262,7 +262,7 @@ namespace UnityEngine
     /// </summary>
     public static class Host
     {
-        internal static List<GameObject> Objects = new List<GameObject>();
+        public static List<GameObject> Objects = new List<GameObject>();
         internal static List<Component> Behaviours = new List<Component>();
         internal static List<Coroutine> Coroutines = new List<Coroutine>();
         internal static List<GameObject> DestroyQueue = new List<GameObject>();
