@@ -106,7 +106,17 @@ public static class Player
         if (_Btn == null) Console.WriteLine("no button " + _Name);
         else if (!_Btn.gameObject.activeInHierarchy) Console.WriteLine("button " + _Name + " is not shown");
         else if (!_Btn.interactable) Console.WriteLine("button " + _Name + " is not interactable");
-        else _Btn.onClick.Invoke();
+        else
+        {
+            try
+            {
+                _Btn.onClick.Invoke();
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e);
+            }
+        }
     }
 
     static void Screen()
@@ -114,7 +124,8 @@ public static class Player
         Console.WriteLine("[" + SceneManager.GetActiveScene().name + "]");
         foreach (GameObject _Obj in Host.Objects.Where(o => o.activeInHierarchy).ToList())
         {
-            string _Text = _Obj.GetComponent<Text>()?.text ?? _Obj.GetComponent<TextMesh>()?.text;
+            Text _Ui = _Obj.GetComponent<Text>();
+            string _Text = _Ui != null && _Ui.color.a > 0 ? _Ui.text : _Obj.GetComponent<TextMesh>()?.text;
             if (_Text != null) Console.WriteLine("  text " + _Obj.name + ": " + _Text.Replace("\n", "\\n"));
             Button _Btn = _Obj.GetComponent<Button>();
             if (_Btn != null) Console.WriteLine("  button " + _Obj.name + (_Btn.interactable ? string.Empty : " (not interactable)"));

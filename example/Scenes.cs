@@ -112,7 +112,7 @@ public static class Scenes
         GameObject _Sound = Obj("Sound", _Root);
         _Sound.AddComponent<AudioSource>();
         AudioControl _SE = _Sound.AddComponent<AudioControl>();
-        Add<Purchaser>("Purchaser", _Root);
+        Add<Purchaser>("Purchaser", _Ads.gameObject);
 
         GameObject _Canvas = Obj("Canvas");
         LogoManager _Logo = Add<LogoManager>("LogoManager");

@@ -111,7 +111,8 @@ public class AdmobManager : AdsClass
     }
     public void TestShowInterstitialAds()
     {
-
+        print("Show Admob Interstitial Ads");
+        Interstitial_ad.Show();
     }
     public void LoadBannerAd()
     {

@@ -12,6 +12,7 @@ public class AudioControl : MonoBehaviour
     {
         Audio_Source = this.GetComponent<AudioSource>();
         Audio_Library = Resources.LoadAll<AudioClip>("Audio/SE");
+        GetSEstuats();
     }
 
     public void GetSEstuats() {

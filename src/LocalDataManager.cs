@@ -32,9 +32,9 @@ public class LocalDataManager : m_Singleton
         {
             for (int j = 1; j < Chapter_Arr[i] + 1; j++)
             {
-                // The integer division comes first, so thresholds can stop short of the chapter
-                // total. With XP_Arr[i] = 100 and 6 steps, they are 16, 32, 48, 64, 80 and 96.
-                ChapterXP_Arr.Add((XP_Arr[i] / Chapter_Arr[i]) * j);
+                // The multiplication comes first, so the last threshold is the chapter total. With
+                // XP_Arr[i] = 100 and 6 steps, they are 16, 33, 50, 66, 83 and 100.
+                ChapterXP_Arr.Add(XP_Arr[i] * j / Chapter_Arr[i]);
             }
         }
     }

@@ -7,6 +7,8 @@ public class PageControl : MonoBehaviour
     public GameObject Player;
     public GameObject PageMask;
     public List<PageClass> Page_List = new List<PageClass>();
+    /// <summary>The store listing that every share page links to.</summary>
+    public const string StoreUrl = "https://play.google.com/store/apps/details?id=com.Torronor.The_Rabbit_with_you";
 
     private void Start()
     {
@@ -38,7 +40,7 @@ public class PageControl : MonoBehaviour
     /// </summary>
     public void ShareFB()
     {
-        string _url = "https://www.facebook.com/sharer/sharer.php?u=https://play.google.com/store/apps/details?id=com.Torronor.The_Rabbit_with_you";
+        string _url = "https://www.facebook.com/sharer/sharer.php?u=" + StoreUrl;
         Application.OpenURL(_url);
     }
 }

@@ -67,10 +67,10 @@ public class PictureInfo : MonoBehaviour
 
     public void ShareToFB()
     {
-
+        Application.OpenURL("https://www.facebook.com/sharer/sharer.php?u=" + PageControl.StoreUrl);
     }
     public void ShareTweet()
     {
-
+        Application.OpenURL("https://twitter.com/intent/tweet?url=" + PageControl.StoreUrl);
     }
 }

@@ -17,8 +17,6 @@ public class Purchaser : MonoBehaviour, IStoreListener
 
     void Start()
     {
-        AdsControl Ads_Control = FindObjectOfType<AdsControl>();
-        Ads_Control.IAPRemoveAds();
         InitializePurchasing();
     }
 

@@ -233,7 +233,7 @@ public class RabbitManager : MonoBehaviour
 
     public void ActionOver()
     {
-
+        Idle();
     }
 
     public void TakePhoto()

@@ -118,6 +118,7 @@ public class SettingPage : PageClass
 
     public void Restore()
     {
+        m_Purchaser.RestorePurchases();
         SE.PlayAudio("se_button");
     }
 

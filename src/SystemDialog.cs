@@ -123,6 +123,7 @@ public class SystemDialog : MonoBehaviour
 
     public void Close()
     {
+        SE_Control = FindObjectOfType<AudioControl>();
         Mask.SetActive(false);
         Dialog.SetActive(false);
         SE_Control.PlayAudio("se_close");

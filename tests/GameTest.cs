@@ -12,10 +12,12 @@ public abstract class GameTest : IDisposable
 {
     readonly TextWriter Console_Out = Console.Out;
     readonly StringWriter Out = new StringWriter();
+    readonly string PrefsFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
 
     protected GameTest()
     {
         Host.Reset();
+        PlayerPrefs.FilePath = PrefsFile;
         Scenes.TestStory = false;
         Console.SetOut(Out);
     }
@@ -23,6 +25,15 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Console.SetOut(Console_Out);
+        File.Delete(PrefsFile);
+    }
+
+    /// <summary>Quits and starts again with the saved PlayerPrefs.</summary>
+    protected void Restart()
+    {
+        Host.Reset();
+        PlayerPrefs.FilePath = PrefsFile;
+        Start();
     }
 
     /// <summary>What the game wrote since the last call.</summary>
