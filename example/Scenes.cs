@@ -187,6 +187,7 @@ public static class Scenes
             _Anim.Events["ch" + i] = (2f, "ActionOver");
         }
         _RabbitManager.Anim = _Anim;
+        _RabbitManager.currentAnim = "Idle";
         _RabbitManager.RangeX = new Vector2(-2, 2);
         _RabbitManager.RangeY = new Vector2(-3, 1);
         _RabbitManager.TakePhoto_Btn = Btn("Photo", _Canvas, _RabbitManager.TakePhoto);

@@ -130,7 +130,8 @@ public class GamePlay : MonoBehaviour
 
     public void ShowAutoAds()
     {        
-        Ads_Control.ShowRewardedAd(SetAuto);
+        if (Ads_Control.GetRewardAds()) Ads_Control.ShowRewardedAd(SetAuto);
+        else NoAds();
     }
 
     public void SetAuto() {
@@ -149,7 +150,8 @@ public class GamePlay : MonoBehaviour
     //顯示加速功能廣告事件
     public void ShowTurboAds()
     {        
-        Ads_Control.ShowRewardedAd(SetTurbo);
+        if (Ads_Control.GetRewardAds()) Ads_Control.ShowRewardedAd(SetTurbo);
+        else NoAds();
     }
     public void NoAds()
     {        

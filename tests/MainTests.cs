@@ -55,3 +55,89 @@ public class ChapterTests : GameTest
         Assert.Equal("第二章", TextOf("Chapter"));
     }
 }
+
+public class MainScreenTests : GameTest
+{
+    [Fact]
+    public void J9_TurboRaisesTheLevelToFiveWithItsLightsAndTapsFollowLevelArr()
+    {
+        StartIn("Main");
+        Do("click Turbo", "wait 0.8", "click Turbo", "wait 0.8");
+        Assert.Equal(2, (int)Progress.Level);
+        Assert.True(Named("TurboLight2").activeSelf);
+        Assert.False(Named("TurboLight3").activeSelf);
+        Do("tap");
+        Assert.Equal(4, (int)Progress.XP);
+        Do("click Turbo", "wait 0.8", "click Turbo", "wait 0.8", "click Turbo", "wait 0.8");
+        Assert.Equal(5, (int)Progress.Level);
+        Assert.True(Named("TurboLight5").activeSelf);
+        Assert.False(Named("Turbo").GetComponent<UnityEngine.UI.Button>().interactable);
+        Find<LocalDataManager>().TurboLevelUp();
+        Assert.Equal(5, (int)Progress.Level);
+        Do("tap");
+        Assert.Equal(14, (int)Progress.XP);
+    }
+
+    [Fact]
+    public void J17_TheMainScreenShowsTheChapterItsBarStyleAndItsActions()
+    {
+        StartIn("Main", 2, 12);
+        Assert.Equal("第三章", TextOf("Chapter"));
+        Assert.Equal("Bar1", Named("BarBackground").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Assert.Equal(new Vector3(-30, 14, 0), Named("FillArea").transform.localPosition);
+        Assert.True(Named("Action3").activeSelf && Named("Action3").GetComponent<UnityEngine.UI.Button>().interactable);
+        Assert.False(Named("Action4").activeSelf);
+
+        StartIn("Main", 3, 22);
+        Assert.Equal("Bar2", Named("BarBackground").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Assert.True(Named("Action4").activeSelf);
+        Assert.False(Named("Action4").GetComponent<UnityEngine.UI.Button>().interactable);
+    }
+
+    [Fact]
+    public void J20_APageOpensWithTheMaskHidesTheRabbitSoTapsDoNotCountAndClosesBack()
+    {
+        StartIn("Main");
+        Do("click Diary");
+        Assert.True(Named("PageMask").activeSelf);
+        Assert.True(Named("DiaryPage").activeSelf);
+        Assert.False(Named("Rabbit").activeSelf);
+        Do("tap");
+        Assert.Equal(0, (int)Progress.XP);
+        Do("click CloseDiary");
+        Assert.False(Named("PageMask").activeSelf);
+        Assert.False(Named("DiaryPage").activeSelf);
+        Do("tap");
+        Assert.Equal(1, (int)Progress.XP);
+    }
+
+    [Fact]
+    public void J27_HoldingSpaceFiveSecondsOnTheLogoTurnsOnTestModeForMain()
+    {
+        Start();
+        Find<LocalDataManager>().SetFirstStatus(2);
+        Do("hold Space 4", "hold Space 1.1");
+        Assert.True(Find<LocalDataManager>().IsTest);
+        Do("click Start", "wait 1", "hold Space 0.2");
+        Assert.Equal(12, (int)Progress.XP);
+        Do("hold UpArrow 0.2");
+        Assert.Equal(1, (int)Progress.Level);
+    }
+
+    [Fact]
+    public void ChapterThresholdsEndAtEachChapterTotalAndTheChapterStopsAtFour()
+    {
+        Start();
+        LocalDataManager _Data = Find<LocalDataManager>();
+        Assert.Equal(new[] { 16, 33, 50, 66, 83, 100 }, _Data.ChapterXP_Arr.GetRange(0, 6));
+        int _End = 0;
+        for (int i = 0; i < _Data.Chapter_Arr.Length; i++)
+        {
+            _End += _Data.Chapter_Arr[i];
+            Assert.Equal(_Data.XP_Arr[i], _Data.ChapterXP_Arr[_End - 1]);
+        }
+        _Data.Player_Data.Chapter = 4;
+        _Data.LevelUp();
+        Assert.Equal(4, (int)Progress.Chapter);
+    }
+}

@@ -4,30 +4,21 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class SaveDataTests
+public class SaveDataTests : GameTest
 {
-    public SaveDataTests()
-    {
-        Host.Reset();
-    }
-
     [Fact]
-    public void J29_ProgressSurvivesANewLocalDataManager()
+    public void J29_ProgressSavedAsJsonSurvivesARestartAndNamesCanBeSetApart()
     {
-        var _First = new GameObject("Data").AddComponent<LocalDataManager>();
-        Host.Frame();
-        _First.SetName("Amy", "Momo");
-        _First.AddXP(7);
-        _First.StoryIndexUp();
-
-        Assert.Contains("\"XP\":7", PlayerPrefs.GetString("PlayerData"));
-        var _Second = new GameObject("Data2").AddComponent<LocalDataManager>();
-        Host.Frame();
-        Assert.True(_Second.IsLoadOver);
-        Assert.Equal("Amy", _Second.Player_Data.PlayerName);
-        Assert.Equal("Momo", _Second.Player_Data.PetName);
-        Assert.Equal(7, (int)_Second.Player_Data.XP);
-        Assert.Equal(1, (int)_Second.Player_Data.StoryIndex);
+        StartIn("Main", 1, 7, 42);
+        Find<LocalDataManager>().SetPlayerName("阿花");
+        Find<LocalDataManager>().SetPetName("小白");
+        Assert.Contains("\"StoryIndex\":7", PlayerPrefs.GetString("PlayerData"));
+        Restart();
+        Assert.Equal("阿花", Progress.PlayerName);
+        Assert.Equal("小白", Progress.PetName);
+        Assert.Equal(1, (int)Progress.Chapter);
+        Assert.Equal(7, (int)Progress.StoryIndex);
+        Assert.Equal(42, (int)Progress.XP);
     }
 
     [Fact]
