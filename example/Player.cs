@@ -41,6 +41,7 @@ public static class Player
         {
             Host.Frames(0.5f);
             SceneManager.LoadScene("Story");
+            Host.Frame();
         }
         Host.Frame();
     }

@@ -8,9 +8,9 @@ using System.Linq;
 namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum PurchaseProcessingResult { Complete, Pending }
-    public enum PurchaseFailureReason { PurchasingUnavailable, PaymentDeclined, Unknown }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum PurchaseProcessingResult { Complete }
+    public enum PurchaseFailureReason { PaymentDeclined }
+    public enum InitializationFailureReason { PurchasingUnavailable }
 
     public interface IStoreListener
     {
@@ -44,7 +44,6 @@ namespace UnityEngine.Purchasing
     {
         public string id;
         public string storeSpecificId;
-        public ProductType type;
     }
 
     public class Product
@@ -91,7 +90,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string _Id, ProductType _Type, IDs _StoreIds)
         {
-            Products.all.Add(new Product { definition = new ProductDefinition { id = _Id, storeSpecificId = _Id, type = _Type } });
+            Products.all.Add(new Product { definition = new ProductDefinition { id = _Id, storeSpecificId = _Id } });
             return this;
         }
     }

@@ -17,7 +17,7 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android }
+    public enum RuntimePlatform { OSXPlayer, IPhonePlayer, Android }
 
     public static class Application
     {
@@ -40,7 +40,7 @@ namespace UnityEngine
         public static int sleepTimeout;
     }
 
-    public enum KeyCode { None, Space, UpArrow }
+    public enum KeyCode { Space, UpArrow }
 
     /// <summary>Set by the host; down and up flags last one frame.</summary>
     public static class Input
@@ -262,7 +262,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public Dictionary<string, (float Length, string Function)> Events = new Dictionary<string, (float, string)>();
-        public HashSet<string> Triggers = new HashSet<string>();
+        readonly HashSet<string> Triggers = new HashSet<string>();
         string Playing;
         float Timer;
 

@@ -82,11 +82,6 @@ namespace UnityEngine
             foreach (Transform _Child in _Src.transform.children) Copy(_Child.gameObject, _Dst.transform, _Map);
             return _Dst;
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     public class GameObject : Object
@@ -232,11 +227,7 @@ namespace UnityEngine
         internal int Frame;
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal double Until;
 
@@ -246,7 +237,7 @@ namespace UnityEngine
         }
     }
 
-    public class WaitUntil : YieldInstruction
+    public class WaitUntil
     {
         internal Func<bool> Predicate;
 
