@@ -7,7 +7,10 @@ public class StartTests : GameTest
     [Fact]
     public void J1_StartLoadsTheSingletonsInOrderAndTheChaptersThenFadesIn()
     {
-        Start();
+        Player.Start();
+        Assert.True(Named("LocalDataManager").activeSelf);
+        Assert.False(Named("StoryManager").activeSelf || Named("AdsControl").activeSelf);
+        Host.Frames(1);
         SingletonObject _Singleton = Find<SingletonObject>();
         Assert.True(_Singleton.IsLoadOver());
         Assert.All(_Singleton.Singleton_arr, s => Assert.True(s.IsLoadOver && s.gameObject.activeSelf));
