@@ -40,56 +40,16 @@ namespace GoogleMobileAds.Api
         public void Destroy() { Debug.Log("Banner destroyed"); }
     }
 
-    public class InterstitialAd
+    /// <summary>What the interstitial and the rewarded video share: loading, readiness, opening.</summary>
+    public abstract class FullScreenAd
     {
-        readonly string AdUnitId;
         bool Loaded;
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdClosed;
 
-        public InterstitialAd(string _AdUnitId)
-        {
-            AdUnitId = _AdUnitId;
-        }
-
-        public void LoadAd(AdRequest _Request)
-        {
-            Loaded = AdUnitId.Length > 0;
-            if (Loaded) OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No ad unit id" });
-        }
-
-        public bool IsLoaded() { return Loaded; }
-
-        public void Show()
-        {
-            if (!Loaded)
-            {
-                Debug.Log("Interstitial not loaded");
-                return;
-            }
-            Debug.Log("Interstitial shown");
-            Loaded = false;
-            OnAdOpening?.Invoke(this, EventArgs.Empty);
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
-        }
-    }
-
-    public class RewardBasedVideoAd
-    {
-        public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
-        bool Loaded;
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public event EventHandler<EventArgs> OnAdOpening;
-        public event EventHandler<EventArgs> OnAdStarted;
-        public event EventHandler<Reward> OnAdRewarded;
-        public event EventHandler<EventArgs> OnAdClosed;
-        public event EventHandler<EventArgs> OnAdLeavingApplication;
-
-        public void LoadAd(AdRequest _Request, string _AdUnitId)
+        protected void Load(string _AdUnitId)
         {
             Loaded = _AdUnitId.Length > 0;
             if (Loaded) OnAdLoaded?.Invoke(this, EventArgs.Empty);
@@ -98,19 +58,51 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() { return Loaded; }
 
-        public void Show()
+        /// <summary>Shows a loaded ad: opening, what the kind of ad adds, then closed.</summary>
+        protected void Show(string _Kind, Action _Shown)
         {
             if (!Loaded)
             {
-                Debug.Log("Rewarded video not loaded");
+                Debug.Log(_Kind + " not loaded");
                 return;
             }
-            Debug.Log("Rewarded video shown");
+            Debug.Log(_Kind + " shown");
             Loaded = false;
             OnAdOpening?.Invoke(this, EventArgs.Empty);
-            OnAdStarted?.Invoke(this, EventArgs.Empty);
-            OnAdRewarded?.Invoke(this, new Reward { Type = "coins", Amount = 1 });
+            _Shown?.Invoke();
             OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    public class InterstitialAd : FullScreenAd
+    {
+        readonly string AdUnitId;
+
+        public InterstitialAd(string _AdUnitId)
+        {
+            AdUnitId = _AdUnitId;
+        }
+
+        public void LoadAd(AdRequest _Request) { Load(AdUnitId); }
+        public void Show() { Show("Interstitial", null); }
+    }
+
+    public class RewardBasedVideoAd : FullScreenAd
+    {
+        public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
+        public event EventHandler<EventArgs> OnAdStarted;
+        public event EventHandler<Reward> OnAdRewarded;
+        public event EventHandler<EventArgs> OnAdLeavingApplication;
+
+        public void LoadAd(AdRequest _Request, string _AdUnitId) { Load(_AdUnitId); }
+
+        public void Show()
+        {
+            Show("Rewarded video", () =>
+            {
+                OnAdStarted?.Invoke(this, EventArgs.Empty);
+                OnAdRewarded?.Invoke(this, new Reward { Type = "coins", Amount = 1 });
+            });
         }
     }
 }

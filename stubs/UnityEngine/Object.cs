@@ -16,12 +16,12 @@ namespace UnityEngine
 
         public static void Destroy(Object _Obj)
         {
-            Host.DestroyQueue.Add(_Obj as GameObject ?? ((Component)_Obj).gameObject);
+            Host.DestroyQueue.Add((GameObject)_Obj);
         }
 
         public static void DontDestroyOnLoad(Object _Obj)
         {
-            (_Obj as GameObject ?? ((Component)_Obj).gameObject).kept = true;
+            ((GameObject)_Obj).kept = true;
         }
 
         public static T FindObjectOfType<T>() where T : Object
