@@ -79,6 +79,7 @@ public class SettingPage : PageClass
         SE.PlayAudio("se_button");
         bool temp = IsOpen;
         BGM.MuteSetting(temp);
+        BGM._Child.MuteSetting(temp);
         SetToogleStatus(temp, BGM_Toggle);
     }
 
@@ -97,6 +98,7 @@ public class SettingPage : PageClass
         // display follows the new value.
         bool temp = !(BGM.Status == 0);
         BGM.MuteSetting(temp);
+        BGM._Child.MuteSetting(temp);
         SetToogleStatus(temp, BGM_Toggle);
     }
 

@@ -20,6 +20,7 @@ public class PageTests : GameTest
     {
         StartIn("Main");
         Do("click Settings", "click SoundOff", "click MusicOff");
+        Assert.True(Named("MusicChild").GetComponent<AudioSource>().mute);
         Restart();
         Do("click Start", "wait 1", "click Settings");
         Output();
@@ -27,6 +28,7 @@ public class PageTests : GameTest
         Assert.Contains("Sound plays se_button (muted)", Output());
         Assert.Equal(0.5f, Named("SoundOn").GetComponent<UnityEngine.UI.Image>().color.a);
         Assert.False(Named("Music").GetComponent<AudioSource>().mute);
+        Assert.False(Named("MusicChild").GetComponent<AudioSource>().mute);
     }
 
     [Fact]
@@ -83,6 +85,7 @@ public class AlbumAndDiaryTests : GameTest
         Assert.False(Named("AnimInfo").activeSelf);
         Do("click Pose4");
         Assert.Equal("洗臉", TextOf("PoseTitle"));
+        Assert.Equal("牠用前腳洗臉。", TextOf("PoseInfo"));
         Assert.Contains("PosePreview animates ch1", Output());
         Do("click ClosePose", "click AlbumNext", "click AlbumNext");
         Assert.Equal("2/2", TextOf("PosePage"));
