@@ -98,8 +98,12 @@ public static class Scenes
         _Admob.Android_AdId = "admob-rewarded-unit";
         _Admob.Android_Banner_AdId = "admob-banner-unit";
         _Admob.Android_Interstitial_AdId = "admob-interstitial-unit";
+        _Admob.Ios_AdId = "admob-rewarded-ios";
+        _Admob.Ios_Banne_AdId = "admob-banner-ios";
+        _Admob.Ios_Interstitial_AdId = "admob-interstitial-ios";
         UnityAdsManager _UnityAds = _Ads.gameObject.AddComponent<UnityAdsManager>();
         _UnityAds.Android_AdId = "unity-ads-game";
+        _UnityAds.Ios_AdId = "unity-ads-game-ios";
         _Ads.Ads_Arr = new AdsClass[] { _Admob, _UnityAds };
         _Singleton.Singleton_arr = new m_Singleton[] { _Data, _Story, _Ads };
 

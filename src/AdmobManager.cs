@@ -22,10 +22,11 @@ public class AdmobManager : AdsClass
     // Use this for initialization
     void Start()
     {
-        // The Android IDs are always used here. The iOS fields are never read in this class.
-        VideoId = Android_AdId;
-        BannerId = Android_Banner_AdId;
-        InterstitialId = Android_Interstitial_AdId;
+        // The iOS IDs on an iPhone, the Android IDs elsewhere.
+        bool IsIos = Application.platform == RuntimePlatform.IPhonePlayer;
+        VideoId = IsIos ? Ios_AdId : Android_AdId;
+        BannerId = IsIos ? Ios_Banne_AdId : Android_Banner_AdId;
+        InterstitialId = IsIos ? Ios_Interstitial_AdId : Android_Interstitial_AdId;
         // RewardBasedVideoAd is a shared instance, so these handlers attach to that single object.
         AdmobReward_ad = RewardBasedVideoAd.Instance;
         AdmobReward_ad.OnAdLoaded += (sender, args) =>

@@ -73,7 +73,7 @@ public class BGMControl : MonoBehaviour
 
         print("撥放背景音樂："+_str+"與"+_strB);
 
-        if (Audio_Source.clip!=null && Audio_Source.clip.name != _str)
+        if (Audio_Source.clip == null || Audio_Source.clip.name != _str)
         {
             TempClip = GetClip(_str);
         }
@@ -97,7 +97,7 @@ public class BGMControl : MonoBehaviour
 
         if (Audio_Source.clip != null)
         {
-            if (Audio_Source.clip.name != _str)
+            if (Audio_Source.clip.name != _str || FadeStatus == 3)
             {
                 FadeStatus = 1;
                 TempClip = GetClip(_str);

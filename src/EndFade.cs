@@ -26,7 +26,7 @@ public class EndFade : MonoBehaviour
             Img.color = Color.Lerp(new Color(0, 0, 0, 1), new Color(0, 0, 0, 0), Timer);
             if (Timer >= 1)
             {
-                gameObject.SetActive(true);
+                gameObject.SetActive(false);
             }
         }
         else

@@ -124,7 +124,7 @@ public class StoryManager : m_Singleton
 
     /// <summary>
     /// Background sprites are cached by name. A miss loads Resources/Image/Picture/&lt;str&gt; and
-    /// keeps it for later calls.
+    /// keeps it for later calls when it is found.
     /// </summary>
     public Sprite GetStoryBackground(string str)
     {
@@ -141,9 +141,11 @@ public class StoryManager : m_Singleton
 
         if (TargetSprite == null)
         {
-            StoryBackground_List.Add(Resources.Load<Sprite>("Image/Picture/" + str));
-
-            TargetSprite = StoryBackground_List[StoryBackground_List.Count - 1];
+            TargetSprite = Resources.Load<Sprite>("Image/Picture/" + str);
+            if (TargetSprite != null)
+            {
+                StoryBackground_List.Add(TargetSprite);
+            }
         }
         if (TargetSprite == null)
         {

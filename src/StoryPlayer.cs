@@ -134,7 +134,6 @@ public class StoryPlayer : MonoBehaviour
         Audio_Control.PlayAudio("se_next", 0.5f);
         NextPoint.SetActive(false);
         Index = _Index;
-        Str_Index = 0;
         GetNextStory();
     }
 
@@ -223,8 +222,8 @@ public class StoryPlayer : MonoBehaviour
         {
             string PicTitle = string.Empty;
 
-            int temp = 0;
-            // The last matching title wins. A background with no matching title records picture 0.
+            int temp = -1;
+            // The last matching title wins. A background with no matching title records no picture.
             for (int i = 0; i < PicData_List.Count; i++)
             {
                 if (PicData_List[i].title == TempStory_Data[Index].background)
@@ -234,7 +233,10 @@ public class StoryPlayer : MonoBehaviour
             }
             
             // Duplicates are kept, and unlocking the same picture twice changes nothing.
-            TempIndex_List.Add(temp);
+            if (temp >= 0)
+            {
+                TempIndex_List.Add(temp);
+            }
             m_Dialog.SetView(Story_Manager.GetStoryBackground(TempStory_Data[Index].background));
         }
 
@@ -265,6 +267,7 @@ public class StoryPlayer : MonoBehaviour
         if (!TempStory_Data[Index].text.Equals("n"))
         {
             Currnet_Str = string.Empty;
+            Str_Index = 0;
             Target_Str = TempStory_Data[Index].text;
             string tempStr = string.Empty;
             //替換字串

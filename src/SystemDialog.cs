@@ -134,6 +134,7 @@ public class SystemDialog : MonoBehaviour
     /// </summary>
     public void SetMessage()
     {
+        Mask.SetActive(true);
         Dialog.SetActive(true);
         Popup_Effect.SetPopup();
     }

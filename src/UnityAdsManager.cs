@@ -11,7 +11,7 @@ public class UnityAdsManager : AdsClass
 {
     private void Start()
     {
-        Advertisement.Initialize(Android_AdId);
+        Advertisement.Initialize(Application.platform == RuntimePlatform.IPhonePlayer ? Ios_AdId : Android_AdId);
     }
 
     public void Test() {

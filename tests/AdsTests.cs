@@ -74,6 +74,16 @@ public class AdsTests : GameTest
     }
 
     [Fact]
+    public void J14_OnAnIPhoneBothProvidersUseTheirIosIds()
+    {
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        StartWithoutAds(true);
+        Assert.Contains("Banner admob-banner-ios loaded", Output());
+        Assert.True(Find<AdmobManager>().GetAdsReady());
+        Assert.True(Find<UnityAdsManager>().GetAdsReady());
+    }
+
+    [Fact]
     public void J14_WithNoProviderReadyTheNoAdsDialogOpens()
     {
         StartWithoutAds(true);

@@ -17,6 +17,21 @@ public class SoundTests : GameTest
         _BGM.FadeOut();
         Do("wait 1");
         Assert.False(Named("Music").GetComponent<AudioSource>().isPlaying);
+        _BGM.SetBGM("BGM00");
+        Do("wait 1.2");
+        Assert.True(Named("Music").GetComponent<AudioSource>().isPlaying);
+        Assert.True(Named("Music").GetComponent<AudioSource>().volume > 0.99f);
+
+        // The child track fades out with a single track and back in when asked for again.
+        _BGM.SetBGM("bgm_04", "rain");
+        Do("wait 2");
+        _BGM.SetBGM("bgm_05");
+        Do("wait 2");
+        Assert.False(Named("MusicChild").GetComponent<AudioSource>().isPlaying);
+        _BGM.SetBGM("bgm_04", "rain");
+        Do("wait 2");
+        Assert.True(Named("MusicChild").GetComponent<AudioSource>().isPlaying);
+        Assert.True(Named("MusicChild").GetComponent<AudioSource>().volume > 0.99f);
 
         StartIn("Main", 3, 20);
         Do("wait 1");
@@ -55,6 +70,7 @@ public class DialogTests : GameTest
 
         _Dialog.SetMessage();
         Assert.True(Named("Dialog").activeSelf);
+        Assert.True(Named("DialogMask").activeSelf);
         Assert.Equal(Vector3.zero, Named("Dialog").transform.localScale);
         Do("wait 2");
         Assert.Equal(Vector3.one, Named("Dialog").transform.localScale);

@@ -55,6 +55,13 @@ public class StoryTests : GameTest
         Do("click DateCard", "wait 3");
         Assert.Equal("測試劇情：小明與毛毛。", TextOf("Text"));
         Assert.Equal("【小明】", TextOf("Name"));
-        Assert.Contains("Sound plays se_bell", Output());
+        string _Out = Output();
+        Assert.Contains("Sound plays se_bell", _Out);
+        Assert.Contains("Music plays bgm_04", _Out);
+
+        // A row whose text is "n" keeps the line that is shown.
+        Find<StoryPlayer>().TempStory_Data.Insert(1, new StoryData { Chapter = "n", BGM = "n", SE = "n", picture = "n", background = "n", action = -1, name = "n", text = "n", time = "n", year = "n", month = "n", day = "n" });
+        Do("click Next", "wait 1");
+        Assert.Equal("測試劇情：小明與毛毛。", TextOf("Text"));
     }
 }
