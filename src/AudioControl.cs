@@ -17,9 +17,7 @@ public class AudioControl : MonoBehaviour
 
     public void GetSEstuats() {
         Status = PlayerPrefs.GetInt("SE_Stuats");
-        bool _bool = Status == 0;
-
-        MuteSetting(_bool);        
+        MuteSetting(Status == 0);        
     }
 
     //播放
@@ -34,9 +32,9 @@ public class AudioControl : MonoBehaviour
     }
 
     //開關
-    public void MuteSetting(bool _bool) {
-        Audio_Source.mute = !_bool;
-        Status = (_bool == true) ? 0 : 1;
+    public void MuteSetting(bool _IsOpen) {
+        Audio_Source.mute = !_IsOpen;
+        Status = _IsOpen ? 0 : 1;
 
         PlayerPrefs.SetInt("SE_Stuats", Status);
     }

@@ -55,16 +55,14 @@ public class BGMControl_Child : MonoBehaviour
     public void GetBGMstuats()
     {
         Status = PlayerPrefs.GetInt("BGM_Stuats");
-        bool _bool = Status == 0;
-
-        MuteSetting(_bool);
+        MuteSetting(Status == 0);
     }
 
     //開關
-    public void MuteSetting(bool _bool)
+    public void MuteSetting(bool _IsOpen)
     {
-        Audio_Source.mute = !_bool;
-        Status = (_bool == true) ? 0 : 1;
+        Audio_Source.mute = !_IsOpen;
+        Status = _IsOpen ? 0 : 1;
 
         PlayerPrefs.SetInt("BGM_Stuats", Status);
     }

@@ -3,8 +3,8 @@ using UnityEngine.UI;
 
 public class EndFade : MonoBehaviour
 {
-    float DealyTime = 1f;
-    float DealyTimer;
+    float DelayTime = 1f;
+    float DelayTimer;
     Image Img;
     private float speed = 1.25f;
     private float Timer;
@@ -18,7 +18,7 @@ public class EndFade : MonoBehaviour
     // Update is called once per frame
     private void Update()
     {
-        if (DealyTimer >= DealyTime)
+        if (DelayTimer >= DelayTime)
         {
             // After the one-second delay, a speed of 1.25 makes the fade from black to clear
             // finish in 0.8 seconds.
@@ -31,7 +31,7 @@ public class EndFade : MonoBehaviour
         }
         else
         {
-            DealyTimer += Time.deltaTime;
+            DelayTimer += Time.deltaTime;
         }
     }
 }

@@ -87,7 +87,7 @@ public class RabbitManager : MonoBehaviour
                 {
                     // The max is exclusive. Chapter 0 gives only ch1, and chapter 2 picks ch1 to
                     // ch3.
-                    int _max = (int)LocalData_Manager.Player_Data.Chapter + 2;
+                    int _max = LocalData_Manager.Player_Data.Chapter + 2;
                     int _random = Random.Range(1, _max);
                     PlayAction(_random);
                     ActionNum = Random.Range(0, 3);
@@ -96,9 +96,9 @@ public class RabbitManager : MonoBehaviour
                 {
                     // Values 0 to 8. Only 8 (1 in 9) makes the rabbit stand; the rest start a
                     // walk.
-                    int _temp = Random.Range(0, 9);
+                    int _random = Random.Range(0, 9);
                     ActionNum++;
-                    if(_temp> 7)
+                    if(_random> 7)
                     {
                         stand();
                     }

@@ -77,18 +77,16 @@ public class SettingPage : PageClass
     public void SettingBGM(bool IsOpen)
     {
         SE.PlayAudio("se_button");
-        bool temp = IsOpen;
-        BGM.MuteSetting(temp);
-        BGM._Child.MuteSetting(temp);
-        SetToogleStatus(temp, BGM_Toggle);
+        BGM.MuteSetting(IsOpen);
+        BGM._Child.MuteSetting(IsOpen);
+        SetToogleStatus(IsOpen, BGM_Toggle);
     }
 
     public void SettingSE(bool IsOpen)
     {
         SE.PlayAudio("se_button");
-        bool temp = IsOpen;
-        SE.MuteSetting(temp);
-        SetToogleStatus(temp, SE_Toggle);
+        SE.MuteSetting(IsOpen);
+        SetToogleStatus(IsOpen, SE_Toggle);
     }
 
     public void SettingBGM()
@@ -96,18 +94,18 @@ public class SettingPage : PageClass
         SE.PlayAudio("se_button");
         // Flips the current state: Status 0 gives false and anything else gives true. The toggle
         // display follows the new value.
-        bool temp = !(BGM.Status == 0);
-        BGM.MuteSetting(temp);
-        BGM._Child.MuteSetting(temp);
-        SetToogleStatus(temp, BGM_Toggle);
+        bool _IsOpen = !(BGM.Status == 0);
+        BGM.MuteSetting(_IsOpen);
+        BGM._Child.MuteSetting(_IsOpen);
+        SetToogleStatus(_IsOpen, BGM_Toggle);
     }
 
     public void SettingSE()
     {
         SE.PlayAudio("se_button");
-        bool temp = !(SE.Status == 0);
-        SE.MuteSetting(temp);
-        SetToogleStatus(temp, SE_Toggle);
+        bool _IsOpen = !(SE.Status == 0);
+        SE.MuteSetting(_IsOpen);
+        SetToogleStatus(_IsOpen, SE_Toggle);
     }
 
     public void RemoveAds()

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 
 public class StoryManager : m_Singleton
 {
-    //Json Datqa
+    //Json Data
     public List<ChapterStory> ChapterStory_List = new List<ChapterStory>();
 
     public TextAsset[] StoryJsonData_Arr;
@@ -74,10 +74,10 @@ public class StoryManager : m_Singleton
         else
         {
             Local_Data.StoryIndexUp();
-            int temp = Local_Data.Player_Data.StoryIndex + 4;
+            int _DiaryIndex = Local_Data.Player_Data.StoryIndex + 4;
 
-            print(" 開啟日記:" + temp);
-            PlayerPrefs.SetInt("Diary_Status_" + temp, 1);
+            print(" 開啟日記:" + _DiaryIndex);
+            PlayerPrefs.SetInt("Diary_Status_" + _DiaryIndex, 1);
         }
 
         //將玩家資訊進度+1
@@ -98,9 +98,7 @@ public class StoryManager : m_Singleton
 
     public void GetCurrentStory()
     {
-        int tempIndex;
-        tempIndex = PlayerPrefs.GetInt("Current_Story");
-        Current_Story = ChapterStory_List[tempIndex];
+        Current_Story = ChapterStory_List[PlayerPrefs.GetInt("Current_Story")];
     }
 
     public void SetCurrentStory(int _StoryIndex, bool _IsSave)

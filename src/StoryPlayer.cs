@@ -29,7 +29,7 @@ public class StoryPlayer : MonoBehaviour
     public float speed;
     //string
     private string Target_Str;
-    private string Currnet_Str;
+    private string Current_Str;
     //Ads Manager
     private AdmobManager Admob_Manager;
 
@@ -73,8 +73,8 @@ public class StoryPlayer : MonoBehaviour
         Target_Str = string.Empty;
         // A single space stands for no name.
         m_Dialog.SetName(" ");
-        Currnet_Str = string.Empty;
-        m_Dialog.SetDialog(Currnet_Str);
+        Current_Str = string.Empty;
+        m_Dialog.SetDialog(Current_Str);
         Str_Index = 0;
         GetNextStory();
 
@@ -89,8 +89,8 @@ public class StoryPlayer : MonoBehaviour
         {
             if (Str_Index < Target_Str.Length)
             {
-                Currnet_Str = Currnet_Str + Target_Str[Str_Index];
-                m_Dialog.SetDialog(Currnet_Str);
+                Current_Str = Current_Str + Target_Str[Str_Index];
+                m_Dialog.SetDialog(Current_Str);
                 Str_Index++;
                 timer = 0;
             }
@@ -166,10 +166,10 @@ public class StoryPlayer : MonoBehaviour
             }
             else
             {
-                string[] temp = TempStory_Data[Index].BGM.Split(',');
-                if (temp.Length > 1)
+                string[] _BGM_Arr = TempStory_Data[Index].BGM.Split(',');
+                if (_BGM_Arr.Length > 1)
                 {
-                    BGM_Control.SetBGM(temp[0], temp[1]);
+                    BGM_Control.SetBGM(_BGM_Arr[0], _BGM_Arr[1]);
                 }
                 else
                 {
@@ -220,22 +220,20 @@ public class StoryPlayer : MonoBehaviour
 
         if (!TempStory_Data[Index].background.Equals("n"))
         {
-            string PicTitle = string.Empty;
-
-            int temp = -1;
+            int _PicIndex = -1;
             // The last matching title wins. A background with no matching title records no picture.
             for (int i = 0; i < PicData_List.Count; i++)
             {
                 if (PicData_List[i].title == TempStory_Data[Index].background)
                 {
-                    temp = i;
+                    _PicIndex = i;
                 }
             }
             
             // Duplicates are kept, and unlocking the same picture twice changes nothing.
-            if (temp >= 0)
+            if (_PicIndex >= 0)
             {
-                TempIndex_List.Add(temp);
+                TempIndex_List.Add(_PicIndex);
             }
             m_Dialog.SetView(Story_Manager.GetStoryBackground(TempStory_Data[Index].background));
         }
@@ -266,7 +264,7 @@ public class StoryPlayer : MonoBehaviour
         // player name "AB", "@!" types "AB!".
         if (!TempStory_Data[Index].text.Equals("n"))
         {
-            Currnet_Str = string.Empty;
+            Current_Str = string.Empty;
             Str_Index = 0;
             Target_Str = TempStory_Data[Index].text;
             string tempStr = string.Empty;
