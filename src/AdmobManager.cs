@@ -232,6 +232,6 @@ public class AdmobManager : AdsClass
         if (Local_Data == null)
             return false;
         // A missing LocalDataManager counts as ads not removed.
-        return Local_Data.Player_Data.IsRemoveAds == 1 ? true : false;
+        return Local_Data.Player_Data.IsRemoveAds == 1;
     }
 }

@@ -108,6 +108,6 @@ public class AdsControl : m_Singleton
         {
             Local_Data = FindObjectOfType<LocalDataManager>();
         }
-        return Local_Data.Player_Data.IsRemoveAds == 1 ? true : false;
+        return Local_Data.Player_Data.IsRemoveAds == 1;
     }
 }

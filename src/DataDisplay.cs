@@ -12,9 +12,8 @@ public class DataDisplay : MonoBehaviour
     {
         LocalData_Manager = FindObjectOfType<LocalDataManager>();
         if (LocalData_Manager!=null) {
-            int i= (int)LocalData_Manager.Player_Data.StoryIndex;
-            int _max = LocalData_Manager.Chapter_Arr[(int)LocalData_Manager.Player_Data.Chapter];
-            Chapter_txt.text = ChapterStr_Arr[(int)LocalData_Manager.Player_Data.Chapter];
+            int _max = LocalData_Manager.Chapter_Arr[LocalData_Manager.Player_Data.Chapter];
+            Chapter_txt.text = ChapterStr_Arr[LocalData_Manager.Player_Data.Chapter];
 
             ProgressBar_Control.SetProgresBar(_max);
         }        

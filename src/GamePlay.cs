@@ -40,7 +40,7 @@ public class GamePlay : MonoBehaviour
         //嘗試讀取
 
 
-        ProgressBar_Control.SetValue((int)LocalData_Manager.Player_Data.XP, LocalData_Manager.XP_Arr[(int)LocalData_Manager.Player_Data.Chapter]);
+        ProgressBar_Control.SetValue(LocalData_Manager.Player_Data.XP, LocalData_Manager.XP_Arr[LocalData_Manager.Player_Data.Chapter]);
         //嘗試回復數據
         Value = LocalData_Manager.GetProgress();
         if (Value >= 1)
@@ -87,19 +87,19 @@ public class GamePlay : MonoBehaviour
         if (!IsClick) return;//不可點擊
 
         //提升經驗值
-        LocalData_Manager.AddXP(LocalData_Manager.Level_Arr[(int)LocalData_Manager.Player_Data.Level]);
+        LocalData_Manager.AddXP(LocalData_Manager.Level_Arr[LocalData_Manager.Player_Data.Level]);
         Value = LocalData_Manager.GetProgress();
         //進度條移動
-        ProgressBar_Control.SetValue((int)LocalData_Manager.Player_Data.XP, LocalData_Manager.XP_Arr[(int)LocalData_Manager.Player_Data.Chapter]);
+        ProgressBar_Control.SetValue(LocalData_Manager.Player_Data.XP, LocalData_Manager.XP_Arr[LocalData_Manager.Player_Data.Chapter]);
         //生成數值
-        Num_Pool.GetNum(LocalData_Manager.Level_Arr[(int)LocalData_Manager.Player_Data.Level], Target.transform.position);
+        Num_Pool.GetNum(LocalData_Manager.Level_Arr[LocalData_Manager.Player_Data.Level], Target.transform.position);
 
         //檢查是否已達成
-        if ((int)LocalData_Manager.Player_Data.XP >= LocalData_Manager.ChapterXP_Arr[(int)LocalData_Manager.Player_Data.StoryIndex])
+        if (LocalData_Manager.Player_Data.XP >= LocalData_Manager.ChapterXP_Arr[LocalData_Manager.Player_Data.StoryIndex])
         {
             if (Value >= 1)
             {
-                LocalData_Manager.Player_Data.XP = LocalData_Manager.ChapterXP_Arr[(int)LocalData_Manager.Player_Data.StoryIndex];
+                LocalData_Manager.Player_Data.XP = LocalData_Manager.ChapterXP_Arr[LocalData_Manager.Player_Data.StoryIndex];
                 AD_BtnGroup.SetActive(false);
                 ContinueBtn.SetActive(true);
                 LocalData_Manager.ResetTurboLevel();
@@ -117,7 +117,7 @@ public class GamePlay : MonoBehaviour
 
     //撥放下一則故事
     public void PlayStory() {        
-        int _index = (int)LocalData_Manager.Player_Data.StoryIndex + 1;
+        int _index = LocalData_Manager.Player_Data.StoryIndex + 1;
         Story_Manager.SetCurrentStory(_index,true);
 
         SE_Control.PlayAudio("se_enter");

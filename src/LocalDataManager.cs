@@ -49,8 +49,7 @@ public class LocalDataManager : m_Singleton
     {
         // The float cast avoids integer division. XP_Arr must have an entry for every Chapter
         // value, which goes up to 4.
-        float temp = (int)Player_Data.XP / (float)XP_Arr[Player_Data.Chapter];
-        return temp;
+        return Player_Data.XP / (float)XP_Arr[Player_Data.Chapter];
     }
 
     public void SetName(string _PlayerName,string _PetName)

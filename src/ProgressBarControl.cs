@@ -21,7 +21,7 @@ public class ProgressBarControl : MonoBehaviour
     {
         // Once OverPoint is active it scales from zero to one over 0.2 s. timer is never reset, so
         // later activations start at full size.
-        if (OverPoint.active == true)
+        if (OverPoint.active)
         {
             timer += Time.deltaTime * 5;
             OverPoint.transform.localScale = Vector3.Lerp(Vector3.zero, Vector3.one, timer);

@@ -54,12 +54,7 @@ public class SingletonObject : MonoBehaviour
     /// </summary>
     IEnumerator LoadData()
     {
-        yield return new WaitUntil(() =>
-        {
-            bool T = true;
-
-            return Singleton_arr[Current_Index].IsLoadOver == T;
-        });
+        yield return new WaitUntil(() => Singleton_arr[Current_Index].IsLoadOver);
         Current_Index += 1;
         if (Current_Index < All_Index)
         {
